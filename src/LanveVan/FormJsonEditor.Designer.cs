@@ -312,30 +312,23 @@ namespace LanveVan
             // 
             this.pgrid.BackColor = System.Drawing.Color.FromArgb(239, 231, 212);
             this.pgrid.CategoryForeColor = System.Drawing.Color.FromArgb(0, 33, 44);
-            this.pgrid.CategorySplitterColor = System.Drawing.Color.FromArgb(129, 148, 150);
             this.pgrid.CommandsActiveLinkColor = System.Drawing.Color.FromArgb(229, 59, 39);
             this.pgrid.CommandsBackColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.pgrid.CommandsBorderColor = System.Drawing.Color.FromArgb(145, 161, 161);
             this.pgrid.CommandsDisabledLinkColor = System.Drawing.Color.FromArgb(145, 161, 161);
             this.pgrid.CommandsForeColor = System.Drawing.Color.FromArgb(0, 33, 44);
             this.pgrid.CommandsLinkColor = System.Drawing.Color.FromArgb(0, 33, 44);
-            this.pgrid.DisabledItemForeColor = System.Drawing.Color.FromArgb(85, 110, 118);
             this.pgrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pgrid.Font = new System.Drawing.Font("Consolas", 11F);
             this.pgrid.HelpBackColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.pgrid.HelpBorderColor = System.Drawing.Color.FromArgb(98, 123, 131);
             this.pgrid.HelpForeColor = System.Drawing.Color.FromArgb(0, 33, 44);
             this.pgrid.HelpVisible = false;
             this.pgrid.LineColor = System.Drawing.Color.FromArgb(98, 123, 131);
             this.pgrid.Location = new System.Drawing.Point(0, 25);
             this.pgrid.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.pgrid.Name = "pgrid";
-            this.pgrid.SelectedItemWithFocusBackColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.pgrid.SelectedItemWithFocusForeColor = System.Drawing.Color.FromArgb(0, 33, 44);
             this.pgrid.Size = new System.Drawing.Size(772, 869);
             this.pgrid.TabIndex = 3;
             this.pgrid.ViewBackColor = System.Drawing.Color.FromArgb(239, 231, 212);
-            this.pgrid.ViewBorderColor = System.Drawing.Color.FromArgb(98, 123, 131);
             this.pgrid.ViewForeColor = System.Drawing.Color.FromArgb(0, 54, 66);
             this.pgrid.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.pgrid_PropertyValueChanged);
             // 

@@ -29,7 +29,8 @@ namespace LanveVan
                 PropertyDescriptor descriptor = TypeDescriptor.GetProperties(GetType())[property];
                 BrowsableAttribute attribute = descriptor.Attributes[typeof(BrowsableAttribute)] as BrowsableAttribute;
                 FieldInfo browsableField = attribute.GetType().GetField("browsable",
-                            BindingFlags.Instance | BindingFlags.NonPublic);
+                            BindingFlags.Instance | BindingFlags.NonPublic)
+                    ?? attribute.GetType().GetField("<Browsable>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
                 browsableField.SetValue(attribute, browsable);
             }
 
