@@ -491,7 +491,7 @@ namespace LanveVan
             try
             {
                 fileSystemWatcher.EnableRaisingEvents = false;
-                _path = filename;
+                _path = System.IO.Path.GetFullPath(filename);
                 this.Text = filename;
                 ParseTree(Json.ReadFromFile(filename));
 
