@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -15,13 +16,36 @@ namespace LanveVan.Tests
     // Drives a FormJsonEditor as Program creates it: its handlers are private, so they are reached by reflection.
     class Editor : IDisposable
     {
+        public const string Sample = @"{ ""name"": ""LanveVan"", ""count"": 3, ""ratio"": 1.0, ""on"": true, ""none"": null,
+  ""sizes"": [1, 2], ""tags"": [""a""], ""nested"": { ""x"": 1.5, ""list"": [{ ""k"": false }] } }";
+
+        public const string SampleTree = "ROOT: (8 entries) #0\n name: LanveVan #5\n count: 3 #3\n ratio: 1 #4\n on: True #2\n none: null #6\n"
+            + " sizes: (2 entries) #10\n  [0]: 1 #3\n  [1]: 2 #3\n tags: (1 entries) #12\n  [0]: a #5\n"
+            + " nested: (2 entries) #0\n  x: 1.5 #4\n  list: (1 entries) #7\n   [0]: (1 entries) #0\n    k: False #2";
+
         public readonly FormJsonEditor Form = new FormJsonEditor();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "LanveVan.Tests", Guid.NewGuid().ToString("N"));
+
+        // Closes a dialog that no test answers, so that a broken job fails instead of waiting for ever.
+        readonly System.Windows.Forms.Timer _guard = new System.Windows.Forms.Timer { Interval = 5000 };
+        readonly List<string> _unanswered = new List<string>();
 
         public Editor()
         {
             Directory.CreateDirectory(Folder);
             Form.Show();
+            var seen = new Form[0];
+            _guard.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Visible).ToArray();
+                foreach (var dialog in open.Intersect(seen).ToArray())
+                {
+                    _unanswered.Add(dialog.Text);
+                    dialog.Close();
+                }
+                seen = open;
+            };
+            _guard.Start();
         }
 
         public string File(string name, string content = null)
@@ -30,6 +54,20 @@ namespace LanveVan.Tests
             if (content != null)
                 System.IO.File.WriteAllText(path, content);
             return path;
+        }
+
+        public string OpenSample()
+        {
+            string path = File("sample.json", Sample);
+            Form.LoadFile(path);
+            return path;
+        }
+
+        // Saves the tree to its file and reads back what was written, without white space.
+        public string Saved()
+        {
+            Form.Save();
+            return Regex.Replace(System.IO.File.ReadAllText(Form.Text), @"\s", "");
         }
 
         public object Field(string name) =>
@@ -42,6 +80,21 @@ namespace LanveVan.Tests
         public void Click(string handler) => Call(handler, Form, EventArgs.Empty);
 
         public void Key(Keys keys) => Call("FormJsonEditor_KeyDown", Form, new KeyEventArgs(keys));
+
+        public void TreeKey(Keys keys) => Call("tree_KeyDown", Tree, new KeyEventArgs(keys));
+
+        // The properties that the property grid shows for the selected item.
+        public string Shown()
+        {
+            object item = ((PropertyGrid)Field("pgrid")).SelectedObject;
+            return string.Join(" ", TypeDescriptor.GetProperties(item, new Attribute[] { BrowsableAttribute.Yes })
+                .Cast<PropertyDescriptor>().Select(p => p.Name).OrderBy(n => n));
+        }
+
+        // The add items that the context menu offers, and Paste when it does.
+        public string Offered() => string.Join(" ", new[] { "Bool", "Int", "Float", "String", "Array", "Object" }
+            .Where(t => ((ToolStripItem)Field($"add{t}ToolStripMenuItem")).Available)
+            .Concat(((ToolStripItem)Field("pasteToolStripMenuItem")).Available ? new[] { "Paste" } : new string[0]));
 
         public TreeView Tree => (TreeView)Field("tree");
 
@@ -77,8 +130,10 @@ namespace LanveVan.Tests
 
         public void Dispose()
         {
+            _guard.Dispose();
             Form.Dispose();
             Directory.Delete(Folder, true);
+            Assert.Empty(_unanswered);
         }
     }
 
@@ -89,11 +144,11 @@ namespace LanveVan.Tests
         public string Message { get; private set; }
         public int Count { get; private set; }
 
-        public Answer(string title, Action<Form> act)
+        public Answer(Func<Form, bool> match, Action<Form> act)
         {
             _timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
                 if (dialog == null)
                     return;
                 Count++;
@@ -104,17 +159,27 @@ namespace LanveVan.Tests
             _timer.Start();
         }
 
-        public Answer(string title, string button) : this(title, dialog => Press(dialog, button)) { }
+        public Answer(string title, string button) : this(f => f.Text == title, dialog => Press(dialog, button)) { }
 
         public static void Press(Form dialog, string button) =>
             All(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
 
         // Types the path into a file dialog and confirms it.
-        public static Answer File(string title, string path) => new Answer(title, dialog =>
+        public static Answer File(string title, string path) => new Answer(f => f.Text == title, dialog =>
         {
             All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             Press(dialog, title.StartsWith("Open") ? "Open" : "Save");
         });
+
+        // Sets the new item's properties in FormObjectProperty, as the user does in its grid, then presses the button.
+        public static Answer Item(string button, params (string Property, object Value)[] values) =>
+            new Answer(f => f is LotusAPI.Controls.FormObjectProperty, dialog =>
+            {
+                object item = All(dialog).OfType<PropertyGrid>().Single().SelectedObject;
+                foreach (var value in values)
+                    TypeDescriptor.GetProperties(item)[value.Property].SetValue(item, value.Value);
+                Press(dialog, button);
+            });
 
         static IEnumerable<Control> All(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

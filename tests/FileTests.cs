@@ -8,24 +8,17 @@ namespace LanveVan.Tests
 {
     public class FileTests
     {
-        const string Sample = @"{ ""name"": ""LanveVan"", ""count"": 3, ""ratio"": 1.0, ""on"": true, ""none"": null,
-  ""sizes"": [1, 2], ""tags"": [""a""], ""nested"": { ""x"": 1.5, ""list"": [{ ""k"": false }] } }";
-
-        const string SampleTree = "ROOT: (8 entries) #0\n name: LanveVan #5\n count: 3 #3\n ratio: 1 #4\n on: True #2\n none: null #6\n"
-            + " sizes: (2 entries) #10\n  [0]: 1 #3\n  [1]: 2 #3\n tags: (1 entries) #12\n  [0]: a #5\n"
-            + " nested: (2 entries) #0\n  x: 1.5 #4\n  list: (1 entries) #7\n   [0]: (1 entries) #0\n    k: False #2";
-
         [Fact]
         public void ToolbarOpensTheFileChosenInTheDialog()
         {
             using (var editor = new Editor())
             {
-                string path = editor.File("sample.json", Sample);
+                string path = editor.File("sample.json", Editor.Sample);
                 using (Answer.File("Open json file", path))
                     editor.Click("tsb_OpenFile_Click");
 
                 Assert.Equal(path, editor.Form.Text);
-                Assert.Equal(SampleTree, editor.Dump());
+                Assert.Equal(Editor.SampleTree, editor.Dump());
                 Assert.Equal(Color.FromArgb(211, 78, 1), editor.Root.Nodes["on"].ForeColor);
                 Assert.Equal(Color.FromArgb(145, 161, 161), editor.Root.Nodes["none"].ForeColor);
             }
@@ -37,12 +30,12 @@ namespace LanveVan.Tests
             using (var editor = new Editor())
             using (var error = new Answer("Error", "OK"))
             {
-                editor.Form.LoadFile(editor.File("sample.json", Sample));
+                editor.OpenSample();
                 using (Answer.File("Open json file", editor.File("bad.json", "{ \"a\": ")))
                     editor.Key(Keys.Control | Keys.O);
 
                 Assert.Equal(1, error.Count);
-                Assert.Equal(SampleTree, editor.Dump());
+                Assert.Equal(Editor.SampleTree, editor.Dump());
             }
         }
 
@@ -70,11 +63,11 @@ namespace LanveVan.Tests
                 editor.Call("tree_DragEnter", editor.Tree, cbor);
                 Assert.Equal(DragDropEffects.None, cbor.Effect);
 
-                var json = Drop(editor.File("sample.json", Sample));
+                var json = Drop(editor.File("sample.json", Editor.Sample));
                 editor.Call("tree_DragEnter", editor.Tree, json);
                 Assert.Equal(DragDropEffects.Copy, json.Effect);
                 editor.Call("tree_DragDrop", editor.Tree, json);
-                Assert.Equal(SampleTree, editor.Dump());
+                Assert.Equal(Editor.SampleTree, editor.Dump());
             }
         }
 
@@ -83,8 +76,7 @@ namespace LanveVan.Tests
         {
             using (var editor = new Editor())
             {
-                string path = editor.File("sample.json", Sample);
-                editor.Form.LoadFile(path);
+                string path = editor.OpenSample();
                 editor.Edit(editor.Root.Nodes["count"], "IntValue", 42L);
                 Assert.Equal("[*]" + path, editor.Form.Text);
 
@@ -92,7 +84,7 @@ namespace LanveVan.Tests
 
                 Assert.Equal(path, editor.Form.Text);
                 editor.Form.LoadFile(path);
-                Assert.Equal(SampleTree.Replace("count: 3", "count: 42"), editor.Dump());
+                Assert.Equal(Editor.SampleTree.Replace("count: 3", "count: 42"), editor.Dump());
             }
         }
 
@@ -118,7 +110,7 @@ namespace LanveVan.Tests
         {
             using (var editor = new Editor())
             {
-                editor.Form.LoadFile(editor.File("sample.json", Sample));
+                editor.OpenSample();
                 string path = editor.File("copy" + extension);
                 using (Answer.File("Save json file", path))
                     editor.Click("flatButton3_Click");
@@ -126,7 +118,7 @@ namespace LanveVan.Tests
                 Assert.Equal(path, editor.Form.Text);
                 editor.Call("InitBlankTree");
                 editor.Form.LoadFile(path);
-                Assert.Equal(SampleTree, editor.Dump());
+                Assert.Equal(Editor.SampleTree, editor.Dump());
             }
         }
 
@@ -148,7 +140,7 @@ namespace LanveVan.Tests
         {
             using (var editor = new Editor())
             {
-                string path = editor.File("sample.json", Sample);
+                string path = editor.File("sample.json", Editor.Sample);
                 string directory = Environment.CurrentDirectory;
                 Environment.CurrentDirectory = editor.Folder;
                 editor.Form.LoadFile("sample.json"); // as Program passes a name given on the command line
@@ -170,8 +162,7 @@ namespace LanveVan.Tests
         {
             using (var editor = new Editor())
             {
-                string path = editor.File("sample.json", Sample);
-                editor.Form.LoadFile(path);
+                string path = editor.OpenSample();
                 Editor.Pump(1500);
                 using (var question = new Answer("Confirmation", "No"))
                 {
@@ -187,8 +178,7 @@ namespace LanveVan.Tests
         {
             using (var editor = new Editor())
             {
-                string path = editor.File("sample.json", Sample);
-                editor.Form.LoadFile(path);
+                string path = editor.OpenSample();
                 editor.Edit(editor.Root.Nodes["name"], "StringValue", "Edited");
                 using (var question = new Answer("Confirmation", "Yes"))
                 {
@@ -205,7 +195,7 @@ namespace LanveVan.Tests
             using (var editor = new Editor())
             using (var question = new Answer("Confirmation", "Yes"))
             {
-                editor.Form.LoadFile(editor.File("sample.json", Sample));
+                editor.OpenSample();
                 editor.Form.Close();
                 Assert.Equal(0, question.Count);
             }

@@ -588,6 +588,10 @@ namespace LanveVan
 
         private void tree_KeyDown(object sender, KeyEventArgs e)
         {
+            // Mono does not run the shortcuts of a control's ContextMenuStrip: run them here
+            foreach (ToolStripItem item in ctxMenu.Items)
+                if ((item as ToolStripMenuItem)?.ShortcutKeys == e.KeyData)
+                    item.PerformClick();
         }
 
         ItemInfo GetCurrentNodeItemInfo()
@@ -805,7 +809,9 @@ namespace LanveVan
                 if (MessageBox.Show("Are you sure you want to remove this item?", "Remove confirmation?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     return;
 
+                var parent_node = _crrNode.Parent;
                 _crrNode.Remove();
+                (parent_node.Tag as ItemInfo).UpdateTreeNode(parent_node);
                 _crrNode = null;
                 MarkModified();
             }
