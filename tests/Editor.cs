@@ -148,7 +148,7 @@ namespace LanveVan.Tests
         {
             _timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && match(f));
                 if (dialog == null)
                     return;
                 Count++;

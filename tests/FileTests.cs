@@ -150,7 +150,7 @@ namespace LanveVan.Tests
                 {
                     File.WriteAllText(path, "{ \"changed\": 1 }");
                     Editor.Pump(5000, () => question.Count > 0);
-                    Editor.Pump(500);
+                    Editor.Pump(1500);
                     Assert.Contains("Filed changed! Do you want to reload?", question.Message);
                 }
                 Assert.Equal("ROOT: (1 entries) #0\n changed: 1 #3", editor.Dump());

@@ -1032,6 +1032,8 @@ namespace LanveVan
 
         private void fileSystemWatcher_Changed(object sender, System.IO.FileSystemEventArgs e)
         {
+            if (!fileSystemWatcher.EnableRaisingEvents) // an event queued while paused or asking
+                return;
             fileSystemWatcher.EnableRaisingEvents = false;
             try
             {
