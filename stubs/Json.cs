@@ -102,8 +102,13 @@ namespace LotusAPI
                 case ".msgpack":
                     return new Json(JToken.FromObject(MessagePackSerializer.Deserialize<object>(File.ReadAllBytes(path))));
                 default:
-                    return new Json(JsonConvert.DeserializeObject<JToken>(File.ReadAllText(path),
-                        new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }));
+                    // One whole JSON value and nothing after it, as JToken.Parse reads; date-like strings stay strings.
+                    using (var reader = new JsonTextReader(File.OpenText(path)) { DateParseHandling = DateParseHandling.None })
+                    {
+                        var token = JToken.ReadFrom(reader);
+                        while (reader.Read()) { }
+                        return new Json(token);
+                    }
             }
         }
 

@@ -31,7 +31,7 @@ namespace LanveVan.Tests
             using (var error = new Answer("Error", "OK"))
             {
                 editor.OpenSample();
-                using (Answer.File("Open json file", editor.File("bad.json", "{ \"a\": ")))
+                using (Answer.File("Open json file", editor.File("bad.json", "{ \"a\": [1, 2")))
                     editor.Key(Keys.Control | Keys.O);
 
                 Assert.Equal(1, error.Count);
@@ -167,6 +167,9 @@ namespace LanveVan.Tests
                 using (var question = new Answer("Confirmation", "No"))
                 {
                     editor.Form.Save();
+                    Editor.Pump(2500);
+                    using (Answer.File("Save json file", editor.File("other.json")))
+                        editor.Click("flatButton3_Click");
                     Editor.Pump(2500);
                     Assert.Equal(0, question.Count);
                 }

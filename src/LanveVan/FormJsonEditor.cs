@@ -760,6 +760,7 @@ namespace LanveVan
                 this.Text = _path;
 
                 Json res = JsonParse(tree.Nodes[0]);
+                PauseFileWatcher();
                 res.Save(file);
                 _modifed = false;
             }
