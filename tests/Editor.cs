@@ -33,6 +33,9 @@ namespace LanveVan.Tests
         public Editor()
         {
             Directory.CreateDirectory(Folder);
+            // Mono's file dialogs start in ~/Desktop when the folder they remember is gone, and refuse a typed path
+            // while it is missing; the dialog opened in a timer's tick would then wait for ever (see README, Start).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Form.Show();
             var seen = new Form[0];
             _guard.Tick += (s, e) =>
