@@ -54,10 +54,11 @@ namespace LanveVan.Tests
                 var node = editor.Root.Nodes["count"];
                 editor.Edit(node, "Name", "total");
                 editor.Edit(node, "IntValue", 9L);
+                editor.Edit(editor.Root.Nodes["ratio"], "Name", "total"); // a name that a sibling has gets a number
 
                 Assert.Equal("total: 9", node.Text);
                 Assert.Equal("[*]" + path, editor.Form.Text);
-                Assert.StartsWith("{\"name\":\"LanveVan\",\"total\":9,\"ratio\"", editor.Saved());
+                Assert.StartsWith("{\"name\":\"LanveVan\",\"total\":9,\"total_0\":1.0,", editor.Saved());
             }
         }
 
@@ -193,11 +194,13 @@ namespace LanveVan.Tests
                 editor.OpenSample();
                 editor.Select(editor.Root.Nodes["nested"]);
                 editor.TreeKey(Keys.Control | Keys.D);
+                editor.TreeKey(Keys.Control | Keys.D);
                 editor.Select(editor.Root.Nodes["sizes"].Nodes[1]);
                 editor.TreeKey(Keys.Control | Keys.D);
 
                 Assert.Equal("{" + Compact.Replace("[1,2]", "[1,2,2]") + ",\"nested\":{\"x\":1.5,\"list\":[{\"k\":false}]}"
-                    + ",\"nested_Duplicated\":{\"x\":1.5,\"list\":[{\"k\":false}]}}", editor.Saved());
+                    + ",\"nested_Duplicated\":{\"x\":1.5,\"list\":[{\"k\":false}]},\"nested_Duplicated_0\":{\"x\":1.5,\"list\":[{\"k\":false}]}}",
+                    editor.Saved());
             }
         }
 
@@ -216,9 +219,11 @@ namespace LanveVan.Tests
                 editor.TreeKey(Keys.Control | Keys.C);
                 editor.Select(nested);
                 editor.TreeKey(Keys.Control | Keys.V);
+                editor.Select(editor.Root); // which has "on" already
+                editor.TreeKey(Keys.Control | Keys.V);
 
                 Assert.Contains("  list: (2 entries) #7\n   [0]: (1 entries) #0\n    k: False #2\n   [1]: (1 entries) #0\n    k: False #2\n  on: True #2", editor.Dump());
-                Assert.Equal("{" + Compact + ",\"nested\":{\"x\":1.5,\"list\":[{\"k\":false},{\"k\":false}],\"on\":true}}", editor.Saved());
+                Assert.Equal("{" + Compact + ",\"nested\":{\"x\":1.5,\"list\":[{\"k\":false},{\"k\":false}],\"on\":true},\"on_0\":true}", editor.Saved());
             }
         }
 

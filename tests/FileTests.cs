@@ -30,12 +30,16 @@ namespace LanveVan.Tests
             using (var editor = new Editor())
             using (var error = new Answer("Error", "OK"))
             {
-                editor.OpenSample();
-                using (Answer.File("Open json file", editor.File("bad.json", "{ \"a\": [1, 2")))
+                string path = editor.OpenSample();
+                string bad = editor.File("bad.json", "{ \"a\": [1, 2");
+                using (Answer.File("Open json file", bad))
                     editor.Key(Keys.Control | Keys.O);
 
                 Assert.Equal(1, error.Count);
                 Assert.Equal(Editor.SampleTree, editor.Dump());
+                Assert.Equal(path, editor.Form.Text);
+                editor.Form.Save();
+                Assert.Equal("{ \"a\": [1, 2", File.ReadAllText(bad));
             }
         }
 
@@ -148,6 +152,9 @@ namespace LanveVan.Tests
                 Editor.Pump(1500);
                 using (var question = new Answer("Confirmation", "Yes"))
                 {
+                    editor.File("other.json", "{}"); // another file in the folder changes first
+                    Editor.Pump(1500);
+                    Assert.Equal(0, question.Count);
                     File.WriteAllText(path, "{ \"changed\": 1 }");
                     Editor.Pump(5000, () => question.Count > 0);
                     Editor.Pump(1500);
@@ -189,6 +196,25 @@ namespace LanveVan.Tests
                     Assert.Contains("Do you want to save modified contents?", question.Message);
                 }
                 Assert.Contains("\"name\": \"Edited\"", File.ReadAllText(path));
+            }
+        }
+
+        [Fact]
+        public void ClosingWithChangesStaysOpenWhenTheSaveIsCancelled()
+        {
+            using (var editor = new Editor())
+            {
+                editor.Select(editor.Root);
+                using (Answer.Item("OK"))
+                    editor.TreeKey(Keys.Control | Keys.B);
+                using (new Answer("Confirmation", "Yes"))
+                using (var dialog = new Answer("Save json file", "Cancel"))
+                {
+                    editor.Form.Close();
+                    Assert.Equal(1, dialog.Count);
+                }
+                Assert.True(editor.Form.Visible);
+                Assert.Equal("[*]Untitiled", editor.Form.Text);
             }
         }
 

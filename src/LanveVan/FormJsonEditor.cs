@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
 
@@ -490,10 +491,10 @@ namespace LanveVan
         {
             try
             {
+                ParseTree(Json.ReadFromFile(filename));
                 fileSystemWatcher.EnableRaisingEvents = false;
                 _path = System.IO.Path.GetFullPath(filename);
                 this.Text = filename;
-                ParseTree(Json.ReadFromFile(filename));
 
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(_path);
                 fileSystemWatcher.Path = fileInfo.DirectoryName;
@@ -846,6 +847,8 @@ namespace LanveVan
             var item_info = _crrNode.Tag as ItemInfo;
             if (item_info == null)
                 return;
+            if (_crrNode.Parent != null && item_info.Name != _crrNode.Name)
+                item_info.Name = UniqueChildName(_crrNode.Parent, item_info.Name);
             item_info.UpdateTreeNode(_crrNode);
             MarkModified();
         }
@@ -867,6 +870,7 @@ namespace LanveVan
                 if (DialogUtils.AskForConfirmation("Do you want to save modified contents?"))
                 {
                     Save();
+                    e.Cancel = _modifed; // the save failed or its dialog was cancelled
                 }
             }
         }
@@ -951,7 +955,7 @@ namespace LanveVan
 
                 ItemInfo parent_node_item = parent_node.Tag as ItemInfo;
 
-                string node_name = _crrNode.Name + "_Duplicated";
+                string node_name = UniqueChildName(parent_node, _crrNode.Name + "_Duplicated");
                 if (parent_node_item.IsAnyArray)
                     node_name = $"[{parent_node.Nodes.Count}]";
 
@@ -968,6 +972,18 @@ namespace LanveVan
             {
                 DialogUtils.ShowErrMsg(ex.Message);
             }
+        }
+
+        // The name, or the name with a number after it, that no child of the node has yet: an object keeps one value for each key
+        string UniqueChildName(TreeNode parent_node, string name)
+        {
+            string node_name = name;
+            int counter = 0;
+            while (parent_node.Nodes.Cast<TreeNode>().Any(node => node.Name == node_name))
+            {
+                node_name = name + $"_{counter++}";
+            }
+            return node_name;
         }
 
         Json _jclipboard = null;
@@ -1012,7 +1028,7 @@ namespace LanveVan
                 if (!(parent_node_item.IsAnyArray || parent_node_item.IsObject))
                     throw new Exception("Cant paste here");
 
-                string node_name = _copiedName;
+                string node_name = UniqueChildName(parent_node, _copiedName);
                 if (parent_node_item.IsAnyArray)
                     node_name = $"[{parent_node.Nodes.Count}]";
 
@@ -1035,12 +1051,11 @@ namespace LanveVan
         {
             if (!fileSystemWatcher.EnableRaisingEvents) // an event queued while paused or asking
                 return;
+            if (e.FullPath != _path)
+                return;
             fileSystemWatcher.EnableRaisingEvents = false;
             try
             {
-                if (e.FullPath != _path)
-                    return;
-
                 if (DialogUtils.AskForConfirmation(this, "Filed changed! Do you want to reload?"))
                 {
                     ReloadCurrentFile();
