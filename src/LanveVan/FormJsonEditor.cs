@@ -435,8 +435,7 @@ namespace LanveVan
                     for (int i = 0; i < count; ++i)
                     {
                         var e = json_node[i];
-                        string temp = $"[{i}]";
-                        res.Nodes.Add(ParseJson(temp, e));
+                        res.Nodes.Add(ParseJson($"[{i}]", e));
                     }
                 }
                 else if (json_node.IsObject)
@@ -601,8 +600,7 @@ namespace LanveVan
                 return null;
             if (_crrNode.Tag == null)
             {
-                var new_obj_info = ItemInfo.CreateObjectItem(_crrNode.Name);
-                _crrNode.Tag = new_obj_info;
+                _crrNode.Tag = ItemInfo.CreateObjectItem(_crrNode.Name);
             }
             return _crrNode.Tag as ItemInfo;
         }
